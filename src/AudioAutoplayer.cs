@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AudioSource))]
+public class AudioAutoplayer : MonoBehaviour {
+	public string audioID;
+
+	void Start() {
+		SoundManager.Instance.playSound(audioID, audio);
+	}
+}

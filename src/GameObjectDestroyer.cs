@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameObjectDestroyer : MonoBehaviour {
+	public void DestroyGO() {
+		Destroy(gameObject);
+	}
+}

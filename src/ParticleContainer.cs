@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ParticleContainer : MonoBehaviour {
+
+  public GameObject particle;
+  public int qty;
+  public float velocityRatio;
+  public int radius=20;
+  public string sound;
+
+}
