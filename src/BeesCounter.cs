@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BeesCounter : MonoBehaviour {
+	public int count;
+
+	public void Count() {
+		count++;
+		GCAchievements.report(GCAchievements.PENGUINS, count);
+	}
+}
