@@ -52,10 +52,10 @@ namespace UnityEngine
 
         static void CopyFields(Component from, Component to, Dictionary<object, object> map)
         {
-            bool engine = from.GetType().Namespace == "UnityEngine";
             for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    bool engine = t.Namespace == "UnityEngine";
                     if (f.IsInitOnly || f.IsNotSerialized && !engine) continue;
                     if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (t == typeof(Behaviour) && f.Name != "<_enabled>k__BackingField" && f.Name != "_enabled") continue;

@@ -142,7 +142,13 @@ namespace UnityEngine
             return any;
         }
 
+        internal static readonly HashSet<GameObject> changing = new HashSet<GameObject>();
         internal static void Activate(GameObject root)
+        {
+            changing.Add(root);
+            try { ActivateTree(root); } finally { changing.Remove(root); }
+        }
+        static void ActivateTree(GameObject root)
         {
             foreach (Transform t in root.transform.Walk())
             {
@@ -158,9 +164,14 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject root)
         {
-            foreach (Transform t in root.transform.Walk())
-                foreach (Component c in t.gameObject.components.ToList())
-                    if (c is MonoBehaviour m && m.onEnabled && !t.gameObject.Live) { m.onEnabled = false; Call(m, "OnDisable"); m.StopAllCoroutines(); }
+            changing.Add(root);
+            try
+            {
+                foreach (Transform t in root.transform.Walk())
+                    foreach (Component c in t.gameObject.components.ToList())
+                        if (c is MonoBehaviour m && m.onEnabled && !t.gameObject.Live) { m.onEnabled = false; Call(m, "OnDisable"); m.StopAllCoroutines(); }
+            }
+            finally { changing.Remove(root); }
         }
 
         internal static void QueueDestroy(Object o, float t) { doomed.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }

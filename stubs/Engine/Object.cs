@@ -64,9 +64,10 @@ namespace UnityEngine
         internal bool Live { get { return InScene && activeInHierarchy; } }
         public bool isStatic;
 
+        // As in Unity, an object cannot change its own state while it is being activated or deactivated.
         public void SetActive(bool value)
         {
-            if (self == value) return;
+            if (self == value || Engine.changing.Contains(this)) return;
             bool was = Live;
             self = value;
             if (was && !Live) Engine.Deactivate(this);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics: rigidbodies integrated in fixed steps, and box colliders as
-// axis-aligned boxes (x, y) raising trigger and collision messages.
+// axis-aligned boxes raising trigger and collision messages.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -118,7 +118,7 @@ namespace UnityEngine
         internal bool Overlaps(Collider o)
         {
             Bounds a = bounds, b = o.bounds;
-            return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
+            return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
         }
     }
 

@@ -94,7 +94,7 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static bool isEditor;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
+        public static SystemLanguage systemLanguage = DeviceLanguage();
         public static int targetFrameRate = 30;
         public static bool runInBackground;
         public static string persistentDataPath { get { return "."; } }
@@ -103,6 +103,13 @@ namespace UnityEngine
         public static void LoadLevel(string name) { Engine.pendingScene = name; }
         public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation { done = true }; }
         public static void OpenURL(string url) { Engine.Log.WriteLine("[OpenURL] " + url); }
+        // the device's language is the machine's user-interface culture (LANG), English when it names none
+        static SystemLanguage DeviceLanguage()
+        {
+            for (CultureInfo c = CultureInfo.CurrentUICulture; c.Name != ""; c = c.Parent)
+                if (Enum.TryParse(c.EnglishName, out SystemLanguage language)) return language;
+            return SystemLanguage.English;
+        }
         public static void Quit() { quitting = true; Engine.Log.WriteLine("[Application.Quit]"); }
     }
 
