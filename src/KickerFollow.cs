@@ -33,10 +33,11 @@ public class KickerFollow : MonoBehaviour {
 		GCAchievements.report(GCAchievements.KICKS, kicks);
 	}
 
-	// a falling player that lands on Jake is rebounded while rebounds are left, else crashes into him
+	// a falling player that lands on Jake is rebounded while rebounds are left, else crashes into him;
+	// a burning or frozen player falls past him to the floor
 	private void OnTriggerEnter(Collider other) {
 		FinnScript finn = other.GetComponent<FinnScript>();
-		if (finn == null || !finn.enabled || !finn.isFlying() || player.rigidbody.velocity.y > 0) return;
+		if (finn == null || !finn.canBounce() || player.rigidbody.velocity.y > 0) return;
 		if (canRebound()) {
 			reboundsAmount++;
 			finn.bounce(transform);

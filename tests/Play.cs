@@ -18,6 +18,7 @@ public static class Play {
 		foreach (var pref in prefs) PlayerPrefs.SetInt(pref.key, pref.value);
 		Application.systemLanguage = SystemLanguage.English;
 		AudioListener.volume = 1;
+		Random.Seed(1);
 		Scenes.Register();
 		Engine.Boot(Scenes.Boot);
 		if (scene != Scenes.Boot) Application.LoadLevel(scene);
