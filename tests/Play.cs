@@ -21,6 +21,7 @@ public static class Play {
 		Random.Seed(1);
 		Scenes.Register();
 		Engine.Boot(Scenes.Boot);
+		Engine.Step();
 		if (scene != Scenes.Boot) Application.LoadLevel(scene);
 		Engine.Step();
 	}
