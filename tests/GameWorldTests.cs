@@ -112,4 +112,120 @@ public class GameWorldTests {
 		Engine.Wait(30);
 		Assert.True(Finn.hasCrashed());
 	}
+
+	[Fact]
+	public void UpgradesAreBoughtWithTheSavedMoneyOrRefused() {
+		World(prefs: ("money", 300));
+		Play.Get<PopupManager>("PopupManager").showUpgradesPopup();
+		Engine.Step();
+		Play.Tap("JakeBounceUpgrade");
+		Assert.Equal(1, PlayerPrefs.GetInt("JakeBounceUpgrade"));
+		Assert.Equal(50, PlayerPrefs.GetInt("money"));
+		Play.Tap("JakeBounceUpgrade");
+		Assert.Equal(1, PlayerPrefs.GetInt("JakeBounceUpgrade"));
+		Assert.Equal("Not enough money!", Play.Get<TextMesh>("Message").text);
+		PlayerPrefs.SetInt("IceUpgrade", 99);
+		Play.Tap("IceUpgrade");
+		Assert.Equal("This upgrade is at its top level.", Play.Get<TextMesh>("Message").text);
+		Play.Tap("PlayButton");
+		Engine.Wait(1);
+		Assert.Equal(4, PlayerPrefs.GetInt("turnNum"));
+		Assert.Equal(1.2f, Play.Get<DataContainer>("DataContainer").getUpgrade("JakeBounceUpgrade")["bounces"], 3);
+	}
+
+	[Fact]
+	public void PauseStopsTheGameResumeGoesOnAndResetRestarts() {
+		World();
+		Launch();
+		Play.Tap("PauseButton");
+		Assert.Equal(0, Time.timeScale);
+		float x = Finn.transform.position.x;
+		Engine.Wait(1);
+		Assert.Equal(x, Finn.transform.position.x);
+		Play.Tap("ResumeButton");
+		Assert.Equal(1, Time.timeScale);
+		Engine.Wait(1);
+		Play.Tap("PauseButton");
+		Engine.Wait(1);
+		Play.Tap("ResetButton");
+		Engine.Wait(0.5f);
+		Assert.False(Finn.isFlying());
+		Assert.Equal(4, PlayerPrefs.GetInt("turnNum"));
+	}
+
+	[Fact]
+	public void CrashShowsTheSummaryWithRecordAndMoneyAndABeatenRecordOnlyOnce() {
+		World();
+		Launch(0.2f);
+		Engine.Wait(20);
+		Assert.True(Finn.hasCrashed());
+		Engine.Wait(5);
+		int distance = PlayerPrefs.GetInt("maxDistance");
+		Assert.True(distance > 0);
+		Assert.True(PlayerPrefs.GetInt("money") > 0);
+		Assert.Contains(Social.reports, r => r.id == "SJFDistance");
+		Assert.Equal(Mathf.Round(Finn.transform.position.x / 10).ToString(), Play.Get<TextMesh>("Distance").text);
+		World(prefs: ("maxDistance", distance * 100));
+		Launch(0.2f);
+		Engine.Wait(25);
+		Assert.DoesNotContain(Engine.SceneObjects, g => g.name == "DistanceMedal" && g.activeInHierarchy);
+		Assert.Equal(distance * 100, PlayerPrefs.GetInt("maxDistance"));
+	}
+
+	[Fact]
+	public void HelpersChangeTheFlightAndAreRecycled() {
+		World(true);
+		GameObject spawner = Play.Get("HelpersSpawner");
+		Launch();
+		Finn.transform.position = new Vector3(5000, 3000, 0);
+		Finn.rigidbody.velocity = new Vector3(1000, 0, 0);
+		Engine.Step();
+		GameObject cloud = Engine.SceneObjects.First(g => g.name == "Cloud(Clone)");
+		cloud.GetComponent<ActionContainer>().reset();
+		cloud.transform.position = Finn.transform.position;
+		Engine.Wait(0.1f);
+		Assert.False(cloud.activeSelf);
+		Assert.True(Finn.rigidbody.velocity.x > 1000);
+		Assert.Equal(1, PlayerPrefs.GetInt("achievement_cloud"));
+		GameObject rainicorn = Engine.SceneObjects.First(g => g.name == "Rainicorn(Clone)");
+		rainicorn.GetComponent<ActionContainer>().reset();
+		rainicorn.transform.position = Finn.transform.position;
+		Engine.Wait(0.1f);
+		Assert.True(Finn.GetComponent<RainicornRider>().enabled);
+		Assert.False(Finn.collideWithHelpers || spawner.activeSelf);
+		Engine.Wait(3.5f);
+		Assert.False(Finn.GetComponent<RainicornRider>().enabled);
+		Assert.True(Finn.collideWithHelpers && spawner.activeSelf);
+	}
+
+	[Fact]
+	public void PenguinsAppearInHighFlightAndATapCountsThem() {
+		World(enemies: true);
+		Launch();
+		Finn.transform.position = new Vector3(5000, 6000, 0);
+		Finn.rigidbody.velocity = new Vector3(1000, 1500, 0);
+		for (int i = 0; i < 300 && !Engine.SceneObjects.Any(g => g.name == "Penguin(Clone)" && g.activeInHierarchy); i++) Engine.Step();
+		Play.Tap("Penguin(Clone)");
+		Assert.Equal(1, Play.Get<BeesCounter>("BeesCounter").count);
+	}
+
+	[Fact]
+	public void AchievementsUnlockOnceWithAToastAndAreListedAfterARestart() {
+		World();
+		AchievementsManager manager = Play.Get<AchievementsManager>("AchievementsManager");
+		int score = manager.achievementScore;
+		manager.achieve("achievement_bounce");
+		manager.achieve("achievement_bounce");
+		Assert.Equal(score + 20, manager.achievementScore);
+		Engine.Step();
+		Assert.Single(Engine.SceneObjects, g => g.name == "AchievementPopup(Clone)");
+		Engine.Wait(6);
+		Assert.DoesNotContain(Engine.SceneObjects, g => g.name == "AchievementPopup(Clone)");
+		Application.LoadLevel(Scenes.GameWorldScene);
+		Engine.Wait(0.1f);
+		Assert.True(PlayerPrefs.HasKey("achievement_bounce"));
+		Play.Get<PopupManager>("PopupManager").showAchievementsPopup();
+		Engine.Step();
+		Assert.Equal(49, Engine.SceneObjects.Count(g => g.name == "AchievementButton(Clone)"));
+	}
 }
