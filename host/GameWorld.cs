@@ -170,8 +170,9 @@ public static partial class Scenes {
 		GameObject feathers = Particle("Feathers"), birdsExplosion = Particle("BirdsExplosion"), iceShard = Particle("IceShard");
 		FeathersSpawner feathersSpawner = Add<FeathersSpawner>("FeathersSpawner");
 		feathersSpawner.particlesGO = new[] { feathers, birdsExplosion };
+		GameObject cloudPuff = Particle("CloudPuff");
 		MyParticleEmitter emitter = finn.AddComponent<MyParticleEmitter>();
-		emitter.particlesGO = new[] { iceShard };
+		emitter.particlesGO = new[] { iceShard, cloudPuff };
 		BirdsSpawner birdsSpawner = Add<BirdsSpawner>("BirdsSpawner");
 		birdsSpawner.player = playerAI;
 		birdsSpawner.featherSpawner = feathersSpawner;
@@ -299,6 +300,13 @@ public static partial class Scenes {
 		Animated(cloudDecoration, WrapMode.Loop, "Clouds");
 		cloudDecoration.AddComponent<RandomFrame>();
 		cloudDecoration.AddComponent<OutScreenActivator>();
+		// the player flies through the clouds, which lie behind him, and leaves each in a puff
+		Trigger(cloudDecoration, 300, 150).center = new Vector3(0, 0, -50);
+		ParticleContainer puff = cloudDecoration.AddComponent<ParticleContainer>();
+		puff.particle = cloudPuff;
+		puff.qty = 5;
+		puff.velocityRatio = 0.5f;
+		puff.sound = "cloud";
 		CloudsSpawner clouds = Add<CloudsSpawner>("CloudsSpawner", null, 0, 0, 50);
 		clouds.player = finnScript;
 		clouds.gameObjects = new[] { cloudDecoration };

@@ -11,7 +11,7 @@ public static class Program {
 		Engine.Boot(Scenes.Boot);
 		Engine.Step();
 		string line;
-		while ((line = Console.ReadLine()) != null) {
+		while (!Application.quitting && (line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1].Trim() : "";
 			switch (words[0]) {
@@ -40,5 +40,8 @@ public static class Program {
 			Console.WriteLine("  " + g.name + " " + g.transform.position + (text != null && text.text != "" ? " \"" + text.text + "\"" : ""));
 		}
 		foreach (var pref in PlayerPrefs.All) Console.WriteLine("  pref " + pref.Key + "=" + pref.Value);
+		// the sounds and music played since the last show
+		if (AudioSource.played.Count > 0) Console.WriteLine("  sounds " + string.Join(", ", AudioSource.played.Distinct()));
+		AudioSource.played.Clear();
 	}
 }

@@ -4,10 +4,15 @@
 // helpers that all builders share.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes {
 	public const string Boot = "GameStart";
+	// a blank placeholder clip of one second for each sound and music track that the game plays
+	static readonly string[] sounds = { "achievement", "achievementButton", "achievementsScreen", "birds", "blastronaut", "bounce", "breakIce", "burned",
+		"burnedCrash", "cloud", "comet", "cometRide", "cooldown", "crash", "crash2", "disabledMouseClick", "frozenCrash", "gameEnd", "ingame", "ingameB",
+		"lordmonochromicorn", "marceline", "menu", "mouseClick", "penguinDive", "penguinHit", "penguinKill", "puntAni", "rainicorn", "scoreCounter", "tutorial" };
 
 	public static void Register() {
 		// the project's physics setting: the game world is measured in screen pixels
@@ -21,7 +26,7 @@ public static partial class Scenes {
 				Obj(track, music).AddComponent<AudioSource>();
 			}
 			music.AddComponent<MusicSingleton>();
-			new GameObject("SoundManager").AddComponent<SoundManager>();
+			new GameObject("SoundManager").AddComponent<SoundManager>().clips = sounds.Select(id => new AudioClip(id, 1)).ToArray();
 		});
 		RegisterMenus();
 		RegisterGameWorld();

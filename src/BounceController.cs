@@ -20,7 +20,11 @@ public class BounceController : MonoBehaviour {
 		return inside;
 	}
 
+	// as a landing on Jake: only while falling and while rebounds are left, and it counts one
 	public void prepare() {
-		if (inside && player.canBounce()) player.bounce(transform);
+		KickerFollow kicker = player.kicker.GetComponent<KickerFollow>();
+		if (!inside || !player.canBounce() || player.rigidbody.velocity.y > 0 || !kicker.canRebound()) return;
+		kicker.reboundsAmount++;
+		player.bounce(transform);
 	}
 }

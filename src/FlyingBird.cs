@@ -16,6 +16,7 @@ public class FlyingBird : MonoBehaviour {
 	private bool _stopped;
 
 	public void reset() {
+		gameObject.SetActive(true);
 		_stopped = false;
 		_joinTime = Time.time + gatherTime;
 	}

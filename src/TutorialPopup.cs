@@ -7,6 +7,7 @@ public class TutorialPopup : MonoBehaviour {
 	public string tutorialKey;
 	public AudioSource audioSource;
 	public bool hasStarted;
+	private bool placed;
 
 	public void setIcon(string name) {
 		exSprite icon = transform.FindChild("Icon").GetComponent<exSprite>();
@@ -16,6 +17,7 @@ public class TutorialPopup : MonoBehaviour {
 	// moves the popup onto the anchor of that name in its container
 	public void setPosition(string name) {
 		transform.position = transform.parent.FindChild(name).position;
+		placed = true;
 	}
 
 	private void show(bool visible) {
@@ -24,7 +26,9 @@ public class TutorialPopup : MonoBehaviour {
 	}
 
 	// the delay runs on real time, as a stopping tutorial may follow another one
+	// a tip that setPosition did not place stands at its container
 	private IEnumerator Start() {
+		if (!placed) transform.localPosition = Vector3.zero;
 		show(false);
 		float showTime = Time.realtimeSinceStartup + delayTime;
 		while (Time.realtimeSinceStartup < showTime) yield return null;

@@ -99,16 +99,22 @@ public class GameWorldTests {
 	}
 
 	[Fact]
-	public void LandingOnJakeReboundsOnceThenTheBounceIconBouncesAgain() {
-		World();
+	public void LandingOnJakeReboundsThenTheBounceIconBouncesWhileFallingAndReboundsAreLeft() {
+		World(prefs: ("JakeBounceUpgrade", 2));
 		Launch();
 		KickerFollow jake = Play.Get<KickerFollow>("Jake");
 		while (jake.reboundsAmount == 0) Engine.Step();
 		Assert.True(Finn.isFlying() && Finn.rigidbody.velocity.y > 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_bounce"));
-		while (Finn.rigidbody.velocity.y > 0 || Finn.transform.position.y > 250) Engine.Step();
+		float vy = Finn.rigidbody.velocity.y;
 		Play.Tap("BounceIcon");
-		Assert.True(Finn.rigidbody.velocity.y > 0);
+		Assert.True(jake.reboundsAmount == 1 && Finn.rigidbody.velocity.y < vy);
+		for (int bounces = 2; bounces <= 3; bounces++) {
+			while (Finn.rigidbody.velocity.y > 0 || Finn.transform.position.y > 250) Engine.Step();
+			Play.Tap("BounceIcon");
+			Assert.Equal(2, jake.reboundsAmount);
+			Assert.Equal(bounces == 2, Finn.rigidbody.velocity.y > 0);
+		}
 		Engine.Wait(30);
 		Assert.True(Finn.hasCrashed());
 	}
@@ -165,6 +171,9 @@ public class GameWorldTests {
 		Assert.True(PlayerPrefs.GetInt("money") > 0);
 		Assert.Contains(Social.reports, r => r.id == "SJFDistance");
 		Assert.Equal(Mathf.Round(Finn.transform.position.x / 10).ToString(), Play.Get<TextMesh>("Distance").text);
+		// friction stops him a short slide past the summary's figure
+		Assert.Equal(0, Finn.rigidbody.velocity.x);
+		Assert.InRange(int.Parse(Play.Get<TextMesh>("Distance").text), distance, distance * 1.2f);
 		World(prefs: ("maxDistance", distance * 100));
 		Launch(0.2f);
 		Engine.Wait(25);
@@ -196,6 +205,20 @@ public class GameWorldTests {
 		Engine.Wait(3.5f);
 		Assert.False(Finn.GetComponent<RainicornRider>().enabled);
 		Assert.True(Finn.collideWithHelpers && spawner.activeSelf);
+		Finn.transform.position = new Vector3(50000, 3000, 0);
+		Finn.rigidbody.velocity = new Vector3(1000, 500, 0);
+		Finn.GetComponent<BirdsRider>().enabled = true;
+		Engine.Step();
+		Assert.Equal(5, Engine.SceneObjects.Count(g => g.name == "Bird(Clone)" && g.activeInHierarchy));
+		Engine.Wait(3.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("achievement_birds4"));
+		GameObject decoration = Engine.SceneObjects.First(g => g.name == "CloudDecoration(Clone)");
+		decoration.SetActive(true);
+		decoration.transform.position = Finn.transform.position + new Vector3(0, 0, 50);
+		AudioSource.played.Clear();
+		Engine.Wait(0.5f);
+		Assert.Contains(Engine.SceneObjects, g => g.name == "CloudPuff(Clone)" && g.activeInHierarchy);
+		Assert.Contains("cloud", AudioSource.played);
 	}
 
 	[Fact]

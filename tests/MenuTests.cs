@@ -7,7 +7,6 @@ public class MenuTests {
 
 	static void Escape() {
 		Engine.Key(KeyCode.Escape);
-		Engine.Wait(0.1f);
 	}
 
 	[Fact]
@@ -23,10 +22,15 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void TitleButtonsContinueOpenTheMenuMuteAndRClearsTheSave() {
+	public void TitleButtonsContinueOpenTheMenuMuteTheSoundsAndRClearsTheSave() {
 		Play.Start("GameIntro", ("money", 5));
+		Assert.Contains("menu", AudioSource.played);
 		Play.Tap("MusicButton");
 		Assert.Equal(0, AudioListener.volume);
+		AudioSource.played.Clear();
+		Play.Tap("NewGameButton");
+		Play.Tap("NoButton");
+		Assert.Empty(AudioSource.played);
 		Play.Tap("MusicButton");
 		Assert.Equal(1, AudioListener.volume);
 		Play.Tap("ContinueButton");

@@ -14,5 +14,8 @@ public class TutorialTests {
 		Play.Get<TutorialsManager>("TutorialsManager").showTutorial("tutorial_punt");
 		Engine.Wait(1);
 		Assert.False(Engine.Tap("TutorialPopup(Clone)"));
+		Play.Get<TutorialsManager>("TutorialsManager").showTutorial("tutorial_kick");
+		Engine.Wait(1.5f);
+		Assert.True(Play.Get("TutorialPopup(Clone)").transform.position == Play.Get("TutorialsBottomRight").transform.position);
 	}
 }

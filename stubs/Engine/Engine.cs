@@ -90,7 +90,8 @@ namespace UnityEngine
             Step();
             return true;
         }
-        public static void Key(KeyCode k) { Input.Press(k); Step(); Step(); }
+        // down in one frame and up in the next; a third lets a scene that the key loads come in
+        public static void Key(KeyCode k) { Input.Press(k); Step(); Input.Release(k); Step(); Step(); }
         public static void Fire() { Key(KeyCode.Mouse0); }
 
         public static void Reset()
@@ -98,7 +99,7 @@ namespace UnityEngine
             foreach (GameObject g in all.ToList()) DestroyNow(g);
             all.Clear(); scenes.Clear(); doomed.Clear(); resources.Clear(); routines.Clear();
             pendingScene = null; fixedAcc = 0;
-            Time.Reset(); Input.EndFrame(); Input.EndFrame(); PlayerPrefs.Reload(); Physics.Reset();
+            Time.Reset(); Input.EndFrame(); Input.EndFrame(); PlayerPrefs.Reload(); Physics.Reset(); AudioSource.played.Clear();
             Application.loadedLevelName = "";
         }
 

@@ -54,6 +54,11 @@ namespace UnityEngine
             if (r != null && r.gameObject != c.gameObject) Engine.Send(r.gameObject, message, arg);
         }
 
+        // the default material's friction: the speed along the surface drops by 0.6 of the speed
+        // into it that the contact takes away, so a resting body slows by 0.6 of gravity
+        const float Friction = 0.6f;
+        static float Rub(float along, float into) { return Mathf.MoveTowards(along, 0, Friction * Mathf.Abs(into)); }
+
         static void Resolve(Collider mover, Collider other, Rigidbody body)
         {
             Bounds a = mover.bounds, b = other.bounds;
@@ -65,13 +70,13 @@ namespace UnityEngine
             {
                 float push = dy1 < dy2 ? dy1 : -dy2;
                 t.position += new Vector3(0, push, 0);
-                if (v.y * push < 0) v.y = 0;
+                if (v.y * push < 0) { v.x = Rub(v.x, v.y); v.y = 0; }
             }
             else
             {
                 float push = dx1 < dx2 ? dx1 : -dx2;
                 t.position += new Vector3(push, 0, 0);
-                if (v.x * push < 0) v.x = 0;
+                if (v.x * push < 0) { v.y = Rub(v.y, v.x); v.x = 0; }
             }
             body.relative = body.velocity;
             body.velocity = v;

@@ -28,6 +28,8 @@ namespace UnityEngine
         public static bool multiTouchEnabled;
         public static int touchCount { get { return 0; } }
         internal static void Press(KeyCode k) { down.Add(k); held.Add(k); }
+        // let go before the next frame, which then sees the key up
+        internal static void Release(KeyCode k) { held.Remove(k); up.Add(k); }
         internal static void EndFrame()
         {
             up.Clear();
