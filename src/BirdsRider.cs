@@ -78,7 +78,7 @@ public class BirdsRider : Rider {
 
 	protected override void rideEnd () {
 		BroadcastMessage("Change", "FinnFly6");
-		for (int i=0; i < currentQty; i++) {
+		for (int i=0; i < qty; i++) {
 			GameObject currentBird = _birds[i];
 			if (!currentBird.activeInHierarchy) {
 				currentBird.transform.position = transform.position + transform.up*40 + transform.right*80 - transform.right*Random.value * 2*80 + new Vector3(0, 0, -1);

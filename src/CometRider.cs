@@ -56,7 +56,8 @@ public class CometRider : Rider {
         if(!caught) {
             esa.SetFrame(anim, (int)Mathf.Floor(framesNum * (currentGrip / grip)));
             
-            if(Input.GetButtonDown("Fire1")) {
+            if(pressed) {
+                pressed = false;
                 // A press adds 20*deltaTime, 0.4 at a 0.02 step, so about five quick presses lift
                 // the grip from 2 to 4, while each idle step takes away 0.02.
                 currentGrip += 20 * Time.deltaTime;

@@ -29,9 +29,8 @@ public class EnemyLifeChecker : MonoBehaviour {
 		transform.FindChild("Star").gameObject.SetActive(true);
 		transform.FindChild("Star").animation.Play();
 		
-		// Mathf.Floor(Random.value * 3) gives 0, 1 or 2 for values below 1, and that number is
-		// appended as text to the sound name.
-		SoundManager.Instance.playFreeSound("penguinKill"+Mathf.Floor(Random.value * 3), transform.position);
+		// Random.Range(0, 3) gives 0, 1 or 2, and that number is appended as text to the sound name.
+		SoundManager.Instance.playFreeSound("penguinKill"+Random.Range(0, 3), transform.position);
 		
         gameObject.GetComponent<EnemyAI>().fsm.changeToGroup(EnemyAI.DIE_STATE);
     }

@@ -26,7 +26,7 @@ public class HelpersSpawner : MonoBehaviour {
 		}
 
 		for (int i=0;i< _alocatedGOIndex.Length;i++) { 
-			int newPlace = (int) Mathf.Floor(Random.value * _alocatedGOIndex.Length);
+			int newPlace = Random.Range(0, _alocatedGOIndex.Length);
 			int aux = _alocatedGOIndex[i];
 			_alocatedGOIndex[i] = _alocatedGOIndex[newPlace];
 			_alocatedGOIndex[newPlace] = aux;

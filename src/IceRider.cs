@@ -40,7 +40,7 @@ public class IceRider : Rider {
     protected override void FixedUpdate(){
         base.FixedUpdate();
         // Unlike the comet, the grip never drains here; it only rises through clicks.
-        esa.SetFrame(anim, (int)Mathf.Floor(framesNum * (currentGrip / grip)));
+        esa.SetFrame(anim, Mathf.Min((int)Mathf.Floor(framesNum * (currentGrip / grip)), framesNum - 1));
         currentGrip = Mathf.Clamp(currentGrip, 0, grip);
         
         var vx = (gameObject.rigidbody.velocity.x);
@@ -60,8 +60,8 @@ public class IceRider : Rider {
     void OnMouseDown() {
         if(!enabled || !PlayerPrefs.HasKey("tutorial_ice_ready")){ return; }
         
-        // The suffix is 0, 1 or 2, or 3 when Random.value is exactly 1.
-        SoundManager.Instance.playSound("breakIce" + Mathf.Floor(Random.value * 3), audio);
+        // The suffix is 0, 1 or 2.
+        SoundManager.Instance.playSound("breakIce" + Random.Range(0, 3), audio);
         
         // deltaTime here is the frame time, so the gain per click depends on frame rate: at 60 fps
         // it is about 0.33, about 12 clicks to reach 4.

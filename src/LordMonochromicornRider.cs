@@ -36,7 +36,8 @@ public class LordMonochromicornRider : Rider {
         float magnitude = rigidbody.velocity.magnitude;
         float angle = Mathf.Atan2(rigidbody.velocity.y, rigidbody.velocity.x);
 
-        if(Input.GetButtonDown("Fire1")) {
+        if(pressed) {
+            pressed = false;
             clickCounter += Time.deltaTime * 7;
         } else {
             clickCounter -= Time.deltaTime * 0.5f;

@@ -32,6 +32,7 @@ public class NewGamePopup : MonoBehaviour {
   }
 
   private void onYesButtonClick(CommonButton button) {
+    onScreen = false;
     yesSignal();
     animation.Play("NewGamePopupOut");
   }

@@ -37,7 +37,8 @@ public class RainicornRider : Rider {
         float speed = rigidbody.velocity.magnitude;
         float angle = Mathf.Atan2(rigidbody.velocity.y, rigidbody.velocity.x);
 
-        if (Input.GetButtonDown("Fire1")) {
+        if (pressed) {
+            pressed = false;
             // A tap adds 7 × deltaTime, about 0.14 at a 0.02 s step. Without taps the meter drains
             // 0.5 per second, so one idle step takes 0.66 down to 0.65, below the threshold.
             clickCounter += Time.deltaTime * 7.0f;

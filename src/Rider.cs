@@ -3,7 +3,8 @@
  * calls the camera hook and broadcasts the ride animation. Each physics step counts the timer down
  * and calls the subclass's applyForce. When time runs out or the hero drops below verticalLimit,
  * it restores the earlier state, sends Fly, spawns the outro at 75% of the current velocity, calls
- * rideEnd and disables itself.
+ * rideEnd and disables itself. A Fire1 press is caught each frame and kept in pressed until a
+ * physics step takes it.
  */
 using UnityEngine;
 
@@ -22,6 +23,10 @@ public class Rider : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
+	}
+
+	void Update () {
+		if (Input.GetButtonDown("Fire1")) pressed = true;
 	}
 
     protected virtual void OnEnable() {

@@ -9,6 +9,7 @@ public class GameWorldTests {
 		"tutorial_summary", "tutorial_upgrades" }.Select(k => (k, k == "turnNum" ? 2 : 1)).ToArray();
 
 	static FinnScript Finn { get { return Play.Get<FinnScript>("Finn"); } }
+	static float Heading() { return Mathf.Atan2(Finn.rigidbody.velocity.y, Finn.rigidbody.velocity.x); }
 
 	static void World(bool helpers = false, bool enemies = false, params (string, int)[] prefs) {
 		Play.Start(Scenes.GameWorldScene, Seen.Concat(prefs).ToArray());
@@ -202,6 +203,11 @@ public class GameWorldTests {
 		Engine.Wait(0.1f);
 		Assert.True(Finn.GetComponent<RainicornRider>().enabled);
 		Assert.False(Finn.collideWithHelpers || spawner.activeSelf);
+		// the meter drains below the climb; a tap every 8 frames counts once and does not lift it back
+		Engine.Wait(0.5f);
+		float heading = Heading();
+		for (int taps = 0; taps < 6; taps++) { Engine.Fire(); Engine.Wait(5 * Engine.FrameTime); }
+		Assert.True(Heading() < heading);
 		Engine.Wait(3.5f);
 		Assert.False(Finn.GetComponent<RainicornRider>().enabled);
 		Assert.True(Finn.collideWithHelpers && spawner.activeSelf);
@@ -212,6 +218,12 @@ public class GameWorldTests {
 		Assert.Equal(5, Engine.SceneObjects.Count(g => g.name == "Bird(Clone)" && g.activeInHierarchy));
 		Engine.Wait(3.5f);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_birds4"));
+		// each tap counts once: six taps do not catch the comet, the seventh does
+		Finn.GetComponent<CometRider>().enabled = true;
+		AudioSource.played.Clear();
+		for (int taps = 1; taps <= 7; taps++) { Assert.DoesNotContain("cometRide", AudioSource.played); Engine.Fire(); }
+		Assert.Contains("cometRide", AudioSource.played);
+		Engine.Wait(3.5f);
 		GameObject decoration = Engine.SceneObjects.First(g => g.name == "CloudDecoration(Clone)");
 		decoration.SetActive(true);
 		decoration.transform.position = Finn.transform.position + new Vector3(0, 0, 50);
