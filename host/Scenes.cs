@@ -10,9 +10,10 @@ using UnityEngine;
 public static partial class Scenes {
 	public const string Boot = "GameStart";
 	// a blank placeholder clip of one second for each sound and music track that the game plays
-	static readonly string[] sounds = { "achievement", "achievementButton", "achievementsScreen", "birds", "blastronaut", "bounce", "breakIce", "burned",
-		"burnedCrash", "cloud", "comet", "cometRide", "cooldown", "crash", "crash2", "disabledMouseClick", "frozenCrash", "gameEnd", "ingame", "ingameB",
-		"lordmonochromicorn", "marceline", "menu", "mouseClick", "penguinDive", "penguinHit", "penguinKill", "puntAni", "rainicorn", "scoreCounter", "tutorial" };
+	static readonly string[] sounds = { "achievement", "achievementButton", "achievementsScreen", "birds", "blastronaut", "bounce", "breakIce0",
+		"breakIce1", "breakIce2", "burned", "burnedCrash", "cloud", "comet", "cometRide", "cooldown", "crash", "crash2", "disabledMouseClick", "frozenCrash",
+		"gameEnd", "ingame", "ingameB", "lordmonochromicorn", "marceline", "menu", "mouseClick", "penguinDive", "penguinHit", "penguinKill0", "penguinKill1",
+		"penguinKill2", "puntAni", "rainicorn", "scoreCounter", "tutorial" };
 
 	public static void Register() {
 		// the project's physics setting: the game world is measured in screen pixels

@@ -242,6 +242,7 @@ public class GameWorldTests {
 		for (int i = 0; i < 300 && !Engine.SceneObjects.Any(g => g.name == "Penguin(Clone)" && g.activeInHierarchy); i++) Engine.Step();
 		Play.Tap("Penguin(Clone)");
 		Assert.Equal(1, Play.Get<BeesCounter>("BeesCounter").count);
+		Assert.Contains(AudioSource.played, id => id.StartsWith("penguinKill"));
 	}
 
 	[Fact]
