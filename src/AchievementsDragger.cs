@@ -17,8 +17,8 @@ public class AchievementsDragger : MonoBehaviour {
     if (dragging) {
       Vector3 diff = initialPosition - Input.mousePosition;
       if (currentTime < 0 && Mathf.Abs(diff.y)>5F) {
-        float yy2 = Mathf.Clamp(container.position.y - diff.y * 2F, limitPosition.y, limitPosition.y + containerHeight - GetComponent<exSoftClip>().height);
-        Vector3 destination = new Vector3(container.position.x, yy2, container.position.z);
+        float destinationY = Mathf.Clamp(container.position.y - diff.y * 2F, limitPosition.y, limitPosition.y + containerHeight - GetComponent<exSoftClip>().height);
+        Vector3 destination = new Vector3(container.position.x, destinationY, container.position.z);
         iTween.MoveTo(container.gameObject, destination, 1F);
         currentTime = 0.1f;
         initialPosition = Input.mousePosition;

@@ -51,20 +51,20 @@ public class EnemyCircularMove : MonoBehaviour {
 		// the turn direction. For example, with heading (1,0), current (0,0) and target (0,10),
 		// the target vector is (0,−10). The cross product is 1·(−10) − 0 = −10, so the rotation
 		// grows and the heading turns toward +y.
-		float scalarTarget = path.x*target.y - target.x*path.y;
+		float cross = path.x*target.y - target.x*path.y;
 		
-		if (scalarTarget < 0)
+		if (cross < 0)
 		{
 			_currentRotation += _rotation * Time.deltaTime;
 		}else{
 			_currentRotation -= _rotation * Time.deltaTime;
 		}
 		
-		float sin = Mathf.Cos(_currentRotation);
-		float cos = Mathf.Sin(_currentRotation);
+		float cos = Mathf.Cos(_currentRotation);
+		float sin = Mathf.Sin(_currentRotation);
 
 		// The x step uses the cosine and the y step uses the sine of _currentRotation, so the move
 		// follows the updated heading.
-		gameObject.GetComponent<EnemyAI>().currentPosition += new Vector3(sin,cos,0) * currentSpeed * Time.deltaTime;
+		gameObject.GetComponent<EnemyAI>().currentPosition += new Vector3(cos,sin,0) * currentSpeed * Time.deltaTime;
     }
 }

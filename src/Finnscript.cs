@@ -265,8 +265,8 @@ public class FinnScript : MonoBehaviour {
     public bool canBeBoosted() {
         // The required height rises from 200 to 600 after the kicker's first rebound; a boost also
         // needs flight, helper contact or fire, and the tutorial_kick_ready key.
-        float _heightToBoost = (kicker.GetComponent<KickerFollow>().reboundsAmount == 0)? 200 : 600;
-        return enabled && transform.position.y > _heightToBoost && flying && (collideWithHelpers || onFire) && PlayerPrefs.HasKey("tutorial_kick_ready");
+        float heightToBoost = (kicker.GetComponent<KickerFollow>().reboundsAmount == 0)? 200 : 600;
+        return enabled && transform.position.y > heightToBoost && flying && (collideWithHelpers || onFire) && PlayerPrefs.HasKey("tutorial_kick_ready");
     }
     
     public void Fly() {

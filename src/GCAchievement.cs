@@ -1,13 +1,13 @@
 public class GCAchievement {
-    public string k;
-    public float v;
+    public string id;
+    public float minValue;
 
-    public GCAchievement(string k) {
-        this.k = k;
-        this.v = 0;
+    public GCAchievement(string id) {
+        this.id = id;
+        this.minValue = 0;
     }
-    public GCAchievement(string k, float v) {
-        this.k = k;
-        this.v = v;
+    public GCAchievement(string id, float minValue) {
+        this.id = id;
+        this.minValue = minValue;
     }
 }

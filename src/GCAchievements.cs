@@ -20,13 +20,12 @@ public static class GCAchievements {
     }
 
     public static void report(GCAchievement obj, float num) {
-        string id = obj.k;
-        float realNum = obj.v;
+        string id = obj.id;
         if (id == string.Empty) {
             return;
         }
 
-        if (num < realNum) {
+        if (num < obj.minValue) {
             return;
         }
         if (!AvailableFeature.hasGameCenter()) {
@@ -44,7 +43,7 @@ public static class GCAchievements {
                     Debug.Log("Failed to report achievement " + id + ".");
                 }
             });
-            obj.k = string.Empty;
+            obj.id = string.Empty;
         }
     }
 }

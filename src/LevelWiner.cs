@@ -14,9 +14,9 @@ public class LevelWiner : MonoBehaviour {
 	}
 	
 	void OnEnable () {
-        GameObject _currentGameOut = (GameObject) Instantiate(GameOut, new Vector3(0, 0, 0), Quaternion.identity);
-        _currentGameOut.transform.parent = Camera.main.transform;
-        _currentGameOut.transform.localPosition	= new Vector3(0, 0, 5);
+        GameObject currentGameOut = (GameObject) Instantiate(GameOut, new Vector3(0, 0, 0), Quaternion.identity);
+        currentGameOut.transform.parent = Camera.main.transform;
+        currentGameOut.transform.localPosition	= new Vector3(0, 0, 5);
         StartCoroutine("win");
 	}
 

@@ -45,11 +45,11 @@ public class LordMonochromicornRider : Rider {
         
         clickCounter = Mathf.Clamp(clickCounter, 0, 1);
 
-        bool mCaught = clickCounter >= 0.66f;
+        bool caught = clickCounter >= 0.66f;
         
         // With _angle 0.5, heading 0 and dt 0.02, a caught step adds 0.5*0.03=0.015 and an
         // uncaught step subtracts 0.5*0.01=0.005.
-        angle += ((mCaught ? _angle : -_angle) - angle) * ((mCaught ? 1.5f : 0.5f) * Time.deltaTime);
+        angle += ((caught ? _angle : -_angle) - angle) * ((caught ? 1.5f : 0.5f) * Time.deltaTime);
         
         magnitude += 1000 * Time.deltaTime;
         

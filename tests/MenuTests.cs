@@ -178,7 +178,7 @@ public class MenuTests {
 		user.authenticated = false;
 		Play.Start(Scenes.Boot);
 		Assert.True(user.authenticated);
-		GCAchievements.KICKS.k = "kicks";
+		GCAchievements.KICKS.id = "kicks";
 		int before = Social.reports.Count;
 		GCAchievements.report(GCAchievements.KICKS, 9);
 		user.authenticated = false;
