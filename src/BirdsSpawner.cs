@@ -8,7 +8,7 @@ public class BirdsSpawner : MonoBehaviour {
 
 	void Start () {
 		_birds = new GameObject[10];
-		for (int i=0; i<10; i++) {
+		for (int i=0; i<_birds.Length; i++) {
 			_birds[i] = (GameObject) Instantiate(bird);
 			_birds[i].transform.parent = gameObject.transform;
 			_birds[i].GetComponent<FlyingBird>().player = player;

@@ -12,11 +12,9 @@ public class EnemyAppearance : MonoBehaviour {
 	private float _currentTime;
 	
 	void OnEnable() {
-		// GameObject.Find needs an object named TutorialsManager in the scene; without one, the
-		// next line throws.
-		GameObject go = GameObject.Find("TutorialsManager");
-		TutorialsManager tm = go.GetComponent<TutorialsManager>();
-		tm.showTutorial("tutorial_penguin");
+		// GameObject.Find needs an object named TutorialsManager in the scene; without one, this
+		// throws.
+		GameObject.Find("TutorialsManager").GetComponent<TutorialsManager>().showTutorial("tutorial_penguin");
 		
 		this.BroadcastMessage("Change",gameObject.GetComponent<EnemyAI>().flyAnim);
 		

@@ -22,9 +22,7 @@ public class EnemyLifeChecker : MonoBehaviour {
 			return;
 		}
 		
-		GameObject go = GameObject.Find("BeesCounter");
-		BeesCounter bc = go.GetComponent<BeesCounter>();
-		bc.Count();
+		GameObject.Find("BeesCounter").GetComponent<BeesCounter>().Count();
 		
 		transform.FindChild("Star").gameObject.SetActive(true);
 		transform.FindChild("Star").animation.Play();

@@ -69,6 +69,6 @@ public class HelpersSpawner : MonoBehaviour {
 
 	void _incrementIndex() {
 		_index++;
-		if (_index == 100) { _index = 0; }
+		if (_index == _alocatedGOIndex.Length) { _index = 0; }
 	}
 }

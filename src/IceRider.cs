@@ -43,10 +43,10 @@ public class IceRider : Rider {
         esa.SetFrame(anim, Mathf.Min((int)Mathf.Floor(framesNum * (currentGrip / grip)), framesNum - 1));
         currentGrip = Mathf.Clamp(currentGrip, 0, grip);
         
-        var vx = (gameObject.rigidbody.velocity.x);
+        var vx = gameObject.rigidbody.velocity.x;
         // Upward speed loses its own amount times deltaTime each step, so 300 at dt 0.02 drops by
         // 6; downward speed is left unchanged.
-        var vy = (gameObject.rigidbody.velocity.y) > 0 ? (gameObject.rigidbody.velocity.y) - (gameObject.rigidbody.velocity.y) * Time.deltaTime : (gameObject.rigidbody.velocity.y);
+        var vy = gameObject.rigidbody.velocity.y > 0 ? gameObject.rigidbody.velocity.y - gameObject.rigidbody.velocity.y * Time.deltaTime : gameObject.rigidbody.velocity.y;
 
         gameObject.rigidbody.velocity = new Vector3(vx, vy, gameObject.rigidbody.velocity.z);
         

@@ -23,7 +23,7 @@ public class OutScreenTextureSwaper : MonoBehaviour {
 		// leaves the frame unchanged.
 		for (int i = _distances.Length - 1; i >= 0; i--) {
 			if (transform.position.x > _distances[i]) {
-                exSpriteAnimation anim = (exSpriteAnimation) GetComponent<exSpriteAnimation>();
+                exSpriteAnimation anim = GetComponent<exSpriteAnimation>();
                 anim.SetFrame(anim.GetCurrentAnimation().name, i);
 				break;
 			}
